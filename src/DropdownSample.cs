@@ -1,0 +1,22 @@
+using TMPro;
+using UnityEngine;
+
+public class DropdownSample : MonoBehaviour
+{
+    [SerializeField]
+    private TextMeshProUGUI text;
+
+    [SerializeField]
+    private TMP_Dropdown dropdownWithoutPlaceholder;
+
+    [SerializeField]
+    private TMP_Dropdown dropdownWithPlaceholder;
+    public void OnButtonClick()
+    {
+        // The message depends only on the placeholder dropdown; a value of -1 there means nothing
+        // is selected yet.
+        text.text = dropdownWithPlaceholder.value > -1
+            ? $"Selected values:\n{dropdownWithoutPlaceholder.value} - {dropdownWithPlaceholder.value}"
+            : "Error: Please make a selection";
+    }
+}
