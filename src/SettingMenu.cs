@@ -41,7 +41,7 @@ public class SettingMenu : MonoBehaviour
 
     public void SetVolume(bool isOpenVolume)
     {
-
+        AudioListener.volume = isOpenVolume ? 1 : 0;
     }
 
 }
