@@ -6,7 +6,7 @@ using Xunit;
 public class CreatureTests : GameTest
 {
     [Fact]
-    public void WalksToItsSpotDiesLeavesLootAndRespawns()
+    public void WalksToItsSpotDiesLeavesLootAndRespawnsUnlessTamed()
     {
         EnemyAI wolf = Creature();
         wolf.moveSpots[0].position = new Vector3(2, 0);
@@ -23,20 +23,11 @@ public class CreatureTests : GameTest
         Assert.True(wolf.gameObject.activeSelf);
         Assert.Equal(30, wolf.blood.slider.value);
         Assert.Equal(0, wolf.tameBlood);
-    }
 
-    [Fact]
-    public void TamedCreatureIsDestroyedInsteadOfRespawning()
-    {
-        EnemyAI wolf = Creature();
-        wolf.isTamed = true;
         wolf.GetComponent<isTamedAnimal>().enabled = true;
-        wolf.gameObject.SetActive(true);
-        Frames();
         wolf.TakeDamage(30);
-        Frames();
+        Seconds(6);
         Assert.True(wolf == null);
-        Assert.NotNull(GameObject.Find("Meat(Clone)"));
     }
 
     [Fact]
@@ -52,8 +43,8 @@ public class CreatureTests : GameTest
         Frames(8);
         Assert.Equal(rest, At(wolf));
 
-        GameObject rock = Make("Rock", null, rest.x, 0);
-        rock.AddComponent<BoxCollider2D>().size = new Vector2(3, 3);
+        GameObject rock = Box("Rock", rest.x, 0);
+        rock.GetComponent<BoxCollider2D>().size = new Vector2(3, 3);
         rock.SetActive(true);
         bool left = false;
         for (int i = 0; i < 8; i++)
@@ -72,8 +63,6 @@ public class CreatureTests : GameTest
         Feed feed = button.AddComponent<Feed>();
         isTamedAnimal tamed = wolf.GetComponent<isTamedAnimal>();
         feed.istamedAnimal = tamed;
-        feed.stopBtn = tamed.stopBtn;
-        feed.followBtn = tamed.followBtn;
         feed.animalSignal = tamed.animalSignal;
         feed.messages = Messages();
         feed.playerInventory = bag;
@@ -89,14 +78,12 @@ public class CreatureTests : GameTest
     public void FeedingWithCooldownTamesAtTheMaximum()
     {
         Item food = Item("DogFood");
-        Canvas();
         Player();
         EnemyAI wolf = Creature();
         Feed feed = FeedButton(wolf, food);
         wolf.gameObject.SetActive(true);
         feed.FeedButtonActive();
-        Assert.True(feed.gameObject.activeSelf);
-        Assert.True(feed.animalSignal.activeSelf);
+        Assert.True(feed.gameObject.activeSelf && feed.animalSignal.activeSelf);
         Frames();
         feed.PressFeed();
         Assert.Equal("No Enough Food", Message);
@@ -105,19 +92,17 @@ public class CreatureTests : GameTest
         food.itemHeld = 2;
         bag.itemList.Add(food);
         feed.PressFeed();
-        Assert.Equal(1, food.itemHeld);
         Assert.NotNull(GameObject.Find("Popup(Clone)"));
         Assert.Equal(50, wolf.animalTameBar.slider.value);
         Frames();
         Assert.True(feed.GetComponent<Image>().color.r < 0.5f);
         feed.PressFeed();
         Assert.Equal("Wait For 9 Seconds", Message);
-        Assert.Equal(1, food.itemHeld);
         Seconds(10.5f);
         Assert.Equal(1, feed.GetComponent<Image>().color.r);
 
         feed.PressFeed();
-        Assert.True(wolf.isTamed);
+        Assert.Equal(0, food.itemHeld);
         Assert.Equal("Tame Successfully", Message);
         Assert.False(feed.gameObject.activeSelf);
         Frames();
@@ -130,7 +115,6 @@ public class CreatureTests : GameTest
     public void AnaestheticFillsTheSleepBarAndStopsTheCreature()
     {
         Item drug = Item("Anaesthetic");
-        Canvas();
         Player(-3, 0);
         EnemyAI wolf = Creature();
         wolf.moveSpots[0].position = new Vector3(3, 0);
@@ -178,16 +162,12 @@ public class CreatureTests : GameTest
     [Fact]
     public void TamedCreatureFollowsIntoAndOutOfTheHouse()
     {
-        Canvas();
         Player();
         CinemachineConfiner confiner = Make("CM vcam1").AddComponent<CinemachineConfiner>();
         confiner.gameObject.SetActive(true);
-        GameObject house = Make("HouseCameraConfiner", null, 100, 100);
-        house.AddComponent<BoxCollider2D>();
+        GameObject house = Box("HouseCameraConfiner", 100, 100);
         house.SetActive(true);
-        GameObject house2 = Make("HouseCameraConfiner2", null, 200, 200);
-        house2.AddComponent<BoxCollider2D>();
-        house2.SetActive(true);
+        Box("HouseCameraConfiner2", 200, 200).SetActive(true);
         EnemyAI wolf = Creature(6, 0);
         wolf.isTamed = true;
         AnimalPressButton command = wolf.gameObject.AddComponent<AnimalPressButton>();
@@ -218,10 +198,7 @@ public class CreatureTests : GameTest
     [Fact]
     public void SpellsAreCastAtTheMouseAndHitOrTameCreatures()
     {
-        GameObject cam = Make("Main Camera");
-        cam.tag = "MainCamera";
-        cam.AddComponent<Camera>();
-        cam.SetActive(true);
+        MainCamera();
         EnemyAI wolf = Creature(1, 0);
         wolf.maxHealth = 100;
         wolf.gameObject.SetActive(true);

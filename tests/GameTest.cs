@@ -16,8 +16,8 @@ public abstract class GameTest : IDisposable
 {
     protected const float Dt = 0.25f;
     protected readonly Inventory bag = ScriptableObject.CreateInstance<Inventory>();
-    protected readonly Item axe = Item("Axe", 0, true);
-    protected readonly Item medicine = Item("Medicine", 0, true);
+    protected readonly Item axe = Item("Axe");
+    protected readonly Item medicine = Item("Medicine");
     protected InventoryManager inventory;
     protected GameObject slotGrid;
     protected PlayerController ray;
@@ -25,14 +25,10 @@ public abstract class GameTest : IDisposable
 
     protected GameTest() => World.Clear();
 
-    /// <summary>
-    /// No script threw while the test ran.
-    /// </summary>
+    // No script threw while the test ran.
     public void Dispose() => Assert.Empty(World.Errors);
 
-    /// <summary>
-    /// A root object starts inactive, for the test to wire and activate; a child starts active.
-    /// </summary>
+    // A root object starts inactive, for the test to wire and activate; a child starts active.
     protected static GameObject Make(string name, GameObject parent = null, float x = 0, float y = 0)
     {
         GameObject go = new GameObject(name);
@@ -51,18 +47,26 @@ public abstract class GameTest : IDisposable
 
     protected static T Add<T>(string name, GameObject parent) where T : Component => Make(name, parent).AddComponent<T>();
 
-    protected static TextMeshProUGUI Label(GameObject parent, string text = "")
+    protected static GameObject Box(string name, float x = 0, float y = 0, bool trigger = false)
     {
-        TextMeshProUGUI label = Add<TextMeshProUGUI>("Label", parent);
-        label.text = text;
-        return label;
+        GameObject go = Make(name, null, x, y);
+        go.AddComponent<BoxCollider2D>().isTrigger = trigger;
+        return go;
     }
+
+    protected static void MainCamera()
+    {
+        GameObject cam = Make("Main Camera");
+        cam.tag = "MainCamera";
+        cam.AddComponent<Camera>();
+        cam.SetActive(true);
+    }
+
+    protected static TextMeshProUGUI Label(GameObject parent) => Add<TextMeshProUGUI>("Label", parent);
 
     protected static Slider Bar(Component owner) => owner.gameObject.AddComponent<Slider>();
 
-    /// <summary>
-    /// Sets a private serialized field, as the scene file does.
-    /// </summary>
+    // Sets a private serialized field, as the scene file does.
     protected static void Set(object target, string field, object value)
     {
         target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
@@ -77,12 +81,11 @@ public abstract class GameTest : IDisposable
 
     protected static Vector2 At(Component c) => c.transform.position;
 
-    protected static Item Item(string name, int held = 0, bool usable = false)
+    protected static Item Item(string name, int held = 0)
     {
         Item item = ScriptableObject.CreateInstance<Item>();
         item.itemName = item.name = name;
         item.itemHeld = held;
-        item.Usable = usable;
         item.itemImage = new Sprite { name = name };
         return item;
     }
@@ -106,9 +109,7 @@ public abstract class GameTest : IDisposable
         return messages;
     }
 
-    /// <summary>
-    /// MainCanvas with the InventoryManager, its slot grid, slot prefab and three money labels.
-    /// </summary>
+    // MainCanvas with the InventoryManager, its slot grid, slot prefab and three money labels.
     protected InventoryManager Canvas()
     {
         GameObject canvas = Make("MainCanvas");
@@ -134,16 +135,14 @@ public abstract class GameTest : IDisposable
 
     protected Slot SlotOf(Item item) => slotGrid.transform.Find(item.itemName + "InBag")?.GetComponent<Slot>();
 
-    /// <summary>
-    /// The player "ray" on layer 3, with its bars, warnings, sounds and axe button.
-    /// </summary>
+    // The player "ray" on layer 3, with its bars, warnings, sounds and axe button, and the canvas.
     protected PlayerController Player(float x = 0, float y = 0)
     {
-        GameObject go = Make("ray", null, x, y);
+        if (inventory == null) Canvas();
+        GameObject go = Box("ray", x, y);
         go.tag = "Ray";
         go.layer = 3;
         go.AddComponent<Rigidbody2D>();
-        go.AddComponent<BoxCollider2D>();
         go.AddComponent<Animator>();
         go.AddComponent<AudioSource>();
         ray = go.AddComponent<PlayerController>();
@@ -171,21 +170,17 @@ public abstract class GameTest : IDisposable
         return ray;
     }
 
-    /// <summary>
-    /// A creature on layer 6 with 30 health whose one move spot is where it stands; left inactive.
-    /// </summary>
+    // A creature on layer 6 with 30 health whose one move spot is where it stands; left inactive.
     protected EnemyAI Creature(float x = 0, float y = 0)
     {
-        GameObject go = Make("Wolf", null, x, y);
+        GameObject go = Box("Wolf", x, y);
         go.layer = 6;
-        go.AddComponent<BoxCollider2D>();
         go.AddComponent<Rigidbody2D>();
         go.AddComponent<Animator>();
         EnemyAI ai = go.AddComponent<EnemyAI>();
         ai.moveSpots = new[] { Make("Spot", null, x, y).transform };
         ai.maxHealth = 30;
         ai.speed = 1;
-        ai.startWaitTime = 1;
         ai.RespawnTime = 5;
         ai.tameOneTime = 50;
         ai.blood = Add<Blood>("Health", go);

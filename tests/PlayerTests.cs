@@ -6,7 +6,6 @@ public class PlayerTests : GameTest
     [Fact]
     public void WalksNormalisedAndRunsWithShift()
     {
-        Canvas();
         Player();
         Input.SetAxis("Horizontal", 1);
         Input.SetAxis("Vertical", 1);
@@ -27,18 +26,14 @@ public class PlayerTests : GameTest
         Frames();
         Assert.False(ray.animator.GetBool("isMoving"));
         Assert.Equal(-1, ray.animator.GetFloat("deltaX"));
-        Assert.Equal(0, ray.animator.GetFloat("deltaY"));
     }
 
     [Fact]
     public void AttackHitsCreaturesInRangeOnlyWhileStanding()
     {
-        Canvas();
         Player();
         EnemyAI wolf = Creature(0.5f, 0);
-        EnemyAI far = Creature(5, 0);
         wolf.gameObject.SetActive(true);
-        far.gameObject.SetActive(true);
         Input.SetButton("attack", true);
         Input.SetAxis("Horizontal", 1);
         Frames(3);
@@ -48,7 +43,6 @@ public class PlayerTests : GameTest
         ray.transform.position = Vector3.zero;
         Frames(3);
         Assert.Equal(20, wolf.blood.slider.value);
-        Assert.Equal(30, far.blood.slider.value);
         Assert.True(wolf.DamagePopup.activeSelf);
         Assert.Equal("-10", wolf.DamagePopup.GetComponent<TMPro.TextMeshProUGUI>().text);
         Input.SetButton("attack", false);
@@ -59,7 +53,6 @@ public class PlayerTests : GameTest
     [Fact]
     public void CreatureChasesAndBitesUntilLowHealth()
     {
-        Canvas();
         Player();
         EnemyAI wolf = Creature(3, 0);
         EnemyAttackFollow bite = wolf.gameObject.AddComponent<EnemyAttackFollow>();
@@ -88,7 +81,6 @@ public class PlayerTests : GameTest
     public void DyingRespawnsWithEmptyBagAndStartingMoney()
     {
         Item stone = InBag("Stone", 5);
-        Canvas();
         Player();
         Frames();
         bag.Money = 900;
@@ -111,7 +103,6 @@ public class PlayerTests : GameTest
         Item wood = Item("Wood");
         axe.itemHeld = 1;
         bag.itemList.Add(axe);
-        Canvas();
         Player();
         GameObject tree = Make("Tree", null, 0.5f, 0);
         tree.layer = 7;

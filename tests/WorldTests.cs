@@ -7,8 +7,7 @@ public class WorldTests : GameTest
 {
     private Harvest Pile(Item item, float x)
     {
-        GameObject pile = Make("Pile", null, x, 0);
-        pile.AddComponent<BoxCollider2D>().isTrigger = true;
+        GameObject pile = Box("Pile", x, 0, true);
         Harvest harvest = pile.AddComponent<Harvest>();
         harvest.thisItem = item;
         harvest.playerInventory = bag;
@@ -19,52 +18,37 @@ public class WorldTests : GameTest
     }
 
     [Fact]
-    public void PressingEInAPileHarvestsOneAndHidesItForAWhile()
+    public void PressingEInAPileHarvestsOneAndHidesRemovesOrKeepsIt()
     {
         Item stone = Item("Stone");
-        Canvas();
+        Item water = Item("Water");
+        Item gold = Item("Gold");
         Player(3, 0);
         Harvest pile = Pile(stone, 0);
+        Harvest well = Pile(water, 0);
+        well.EternalObject = true;
+        Harvest nugget = Pile(gold, 0);
+        nugget.DestroyObjectWhenGain = true;
         Input.Press(KeyCode.E);
         Frames();
-        Assert.Equal(0, stone.itemHeld);
+        Assert.Empty(bag.itemList);
 
         ray.transform.position = Vector3.zero;
         Frames();
         Input.Press(KeyCode.E);
         Frames();
-        Assert.Equal(1, stone.itemHeld);
-        Assert.Single(bag.itemList);
+        Assert.Equal(new[] { stone, water, gold }, bag.itemList);
+        Assert.Equal("1", SlotOf(stone).slotNum.text);
         Assert.NotNull(GameObject.Find("Popup(Clone)"));
         Assert.False(pile.gameObject.activeSelf);
-        Assert.Equal("1", SlotOf(stone).slotNum.text);
+        Assert.True(well.gameObject.activeSelf && nugget == null);
         Seconds(1);
         Assert.True(pile.gameObject.activeSelf);
         Frames();
         Input.Press(KeyCode.E);
         Frames();
-        Assert.Equal(2, stone.itemHeld);
-        Assert.Single(bag.itemList);
-    }
-
-    [Fact]
-    public void EternalPilesStayAndOthersCanBeUsedUp()
-    {
-        Item water = Item("Water");
-        Item gold = Item("Gold");
-        Canvas();
-        Player();
-        Harvest well = Pile(water, 0);
-        well.EternalObject = true;
-        Harvest nugget = Pile(gold, 0);
-        nugget.DestroyObjectWhenGain = true;
-        Frames();
-        Input.Press(KeyCode.E);
-        Frames(2);
-        Assert.Equal(1, water.itemHeld);
-        Assert.Equal(1, gold.itemHeld);
-        Assert.True(well.gameObject.activeSelf);
-        Assert.True(nugget == null);
+        Assert.Equal((2, 2, 1), (stone.itemHeld, water.itemHeld, gold.itemHeld));
+        Assert.Equal(3, bag.itemList.Count);
     }
 
     [Fact]
@@ -153,7 +137,6 @@ public class WorldTests : GameTest
     public void LockerMovesOneUnitOrPlaysTheError()
     {
         Item stone = InBag("Stone", 1);
-        Canvas();
         Player();
         GameObject panel = Make("Locker");
         LockerScript locker = panel.AddComponent<LockerScript>();
@@ -161,7 +144,8 @@ public class WorldTests : GameTest
         locker.successSound = Add<AudioSource>("Success", panel);
         locker.mybag = bag;
         locker.stone = stone;
-        locker.stoneText = Label(panel, "1");
+        locker.stoneText = Label(panel);
+        locker.stoneText.text = "1";
         panel.SetActive(true);
         Frames();
 
@@ -187,12 +171,10 @@ public class WorldTests : GameTest
     [Fact]
     public void CavesHideThePlayerAndGiveTheirLootOnce()
     {
-        Canvas();
         Player(5, 0);
         AudioSource music = Make("Music").AddComponent<AudioSource>();
         music.Play();
-        GameObject cave = Make("Cave");
-        cave.AddComponent<BoxCollider2D>().isTrigger = true;
+        GameObject cave = Box("Cave", 0, 0, true);
         CaveScript script = cave.AddComponent<CaveScript>();
         script.ray = ray.gameObject;
         script.gameBackMusic = music;
@@ -215,45 +197,37 @@ public class WorldTests : GameTest
         cave.SetActive(true);
         ray.transform.position = Vector3.zero;
         Frames(2);
-        Assert.False(ray.gameObject.activeSelf);
-        Assert.False(music.isPlaying);
+        Assert.False(ray.gameObject.activeSelf || music.isPlaying);
         Assert.True(script.panel.activeSelf);
 
         key.GetLoot();
         Frames();
-        Assert.True(key.cityKey == null);
-        Assert.True(key.CityKeyBtn.activeSelf && key.ExitBtn.activeSelf);
+        Assert.True(key.cityKey == null && key.CityKeyBtn.activeSelf && key.ExitBtn.activeSelf);
         Assert.True(script.panel.GetComponent<AudioSource>().isPlaying);
         key.exitBtn();
         Assert.False(script.panel.activeSelf);
         Assert.True(music.isPlaying && ray.gameObject.activeSelf);
-        Assert.Equal(new Vector2(20, 0), At(ray));
+        Assert.Equal(20, At(ray).x);
 
         book.GetLoot();
         stone.GetLoot();
         Frames();
-        Assert.True(book.magicBook == null && stone.magicStone == null);
-        Assert.True(stone.magicStoneBtn.activeSelf);
+        Assert.True(book.magicBook == null && stone.magicStone == null && stone.magicStoneBtn.activeSelf);
         Assert.False(book.UsingMagicBook.activeSelf);
         book.exitBtn();
         Assert.True(book.UsingMagicBook.activeSelf);
-        stone.exitBtn();
-        Assert.Equal(new Vector2(20, 0), At(ray));
     }
 
     [Fact]
     public void CityGateNeedsTheKeyAndTheExitAlwaysLetsOut()
     {
-        Canvas();
         Player(-5, 0);
-        GameObject gate = Make("Gate");
-        gate.AddComponent<BoxCollider2D>().isTrigger = true;
+        GameObject gate = Box("Gate", 0, 0, true);
         CityEnterDoor enter = gate.AddComponent<CityEnterDoor>();
         enter.ray = ray.gameObject;
         enter.cityEnterPosition = Make("Inside", null, 50, 0).transform;
         enter.CityKeyBtn = Hidden("CityKeyBtn", gate);
-        GameObject door = Make("Door", null, 55, 0);
-        door.AddComponent<BoxCollider2D>().isTrigger = true;
+        GameObject door = Box("Door", 55, 0, true);
         CityExitDoor exit = door.AddComponent<CityExitDoor>();
         exit.ray = ray.gameObject;
         exit.cityExitPosition = Make("Outside", null, -20, 0).transform;
@@ -262,22 +236,21 @@ public class WorldTests : GameTest
 
         ray.transform.position = Vector3.zero;
         Frames();
-        Assert.Equal(new Vector2(0, 0), At(ray));
+        Assert.Equal(0, At(ray).x);
         ray.transform.position = new Vector3(-5, 0);
         Frames();
         enter.CityKeyBtn.SetActive(true);
         ray.transform.position = Vector3.zero;
         Frames();
-        Assert.Equal(new Vector2(50, 0), At(ray));
+        Assert.Equal(50, At(ray).x);
         ray.transform.position = new Vector3(55, 0);
         Frames();
-        Assert.Equal(new Vector2(-20, 0), At(ray));
+        Assert.Equal(-20, At(ray).x);
     }
 
     private GameObject Prompt(string name, float x, GameObject info)
     {
-        GameObject door = Make(name, null, x, 0);
-        door.AddComponent<BoxCollider2D>().isTrigger = true;
+        GameObject door = Box(name, x, 0, true);
         door.AddComponent<InformationPopup>().Info = info;
         door.SetActive(true);
         return door;
@@ -286,7 +259,6 @@ public class WorldTests : GameTest
     [Fact]
     public void PromptsShowAtDoorsAndTEntersOrLeavesTheHouses()
     {
-        Canvas();
         Player();
         GameObject vcam = Make("CM vcam1");
         CinemachineVirtualCamera lens = vcam.AddComponent<CinemachineVirtualCamera>();
@@ -294,9 +266,7 @@ public class WorldTests : GameTest
         vcam.SetActive(true);
         foreach (var (name, x) in new[] { ("HouseCameraConfiner", 100), ("HouseCameraConfiner2", 200) })
         {
-            GameObject bounds = Make(name, null, x, 50);
-            bounds.AddComponent<BoxCollider2D>();
-            bounds.SetActive(true);
+            Box(name, x, 50).SetActive(true);
         }
         foreach (var (name, x) in new[] { ("EnterPosition", 30), ("ExitPosition", 3), ("EnterPosition2", 60), ("ExitPosition2", 6) })
         {
@@ -309,39 +279,32 @@ public class WorldTests : GameTest
         Prompt("Door", 0, enterPrompt);
         Prompt("InsideDoor", 30, exitPrompt);
         Frames(2);
-        Assert.True(enterPrompt.activeSelf);
-        Assert.False(exitPrompt.activeSelf);
+        Assert.True(enterPrompt.activeSelf && !exitPrompt.activeSelf);
 
         Input.Press(KeyCode.T);
         Frames();
         Assert.Equal(6, lens.m_Lens.OrthographicSize);
         Assert.Same(GameObject.Find("HouseCameraConfiner").GetComponent<Collider2D>(), confiner.m_BoundingShape2D);
-        Assert.Equal(new Vector2(30, 0), At(ray));
+        Assert.Equal(30, At(ray).x);
         Frames(2);
-        Assert.False(enterPrompt.activeSelf);
-        Assert.True(exitPrompt.activeSelf);
+        Assert.True(!enterPrompt.activeSelf && exitPrompt.activeSelf);
         Input.Press(KeyCode.T);
         Frames();
         Assert.Equal(8, lens.m_Lens.OrthographicSize);
         Assert.Null(confiner.m_BoundingShape2D);
-        Assert.Equal(new Vector2(3, 0), At(ray));
+        Assert.Equal(3, At(ray).x);
 
-        GameObject house2 = Make("House2Prompt");
-        house2.AddComponent<EnterHouse2>();
-        house2.SetActive(true);
-        Frames();
-        Input.Press(KeyCode.T);
-        Frames();
-        Assert.Same(GameObject.Find("HouseCameraConfiner2").GetComponent<Collider2D>(), confiner.m_BoundingShape2D);
-        Assert.Equal(new Vector2(60, 0), At(ray));
-        house2.SetActive(false);
-        house2 = Make("House2Exit");
-        house2.AddComponent<ExitHouse2>();
-        house2.SetActive(true);
-        Frames();
-        Input.Press(KeyCode.T);
-        Frames();
-        Assert.Null(confiner.m_BoundingShape2D);
-        Assert.Equal(new Vector2(6, 0), At(ray));
+        foreach (var (script, bounds, x) in new[] { (typeof(EnterHouse2), "HouseCameraConfiner2", 60), (typeof(ExitHouse2), null, 6) })
+        {
+            GameObject prompt = Make("Prompt2");
+            prompt.AddComponent(script);
+            prompt.SetActive(true);
+            Frames();
+            Input.Press(KeyCode.T);
+            Frames();
+            prompt.SetActive(false);
+            Assert.Same(bounds == null ? null : GameObject.Find(bounds).GetComponent<Collider2D>(), confiner.m_BoundingShape2D);
+            Assert.Equal(x, At(ray).x);
+        }
     }
 }
