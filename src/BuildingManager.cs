@@ -111,8 +111,7 @@ public class BuildingManager : MonoBehaviour
     /// </summary>
     private bool CanSpawnBuilding(BuildingTypeSO buildingTypeSO, Vector3 position) {
         BoxCollider2D boxCollider2D = buildingTypeSO.prefab.GetComponent<BoxCollider2D>();
-        Collider2D collider = Physics2D.OverlapBox(position + (Vector3)boxCollider2D.offset, boxCollider2D.size, 0f);
-        if(collider != null) {
+        foreach (Collider2D collider in Physics2D.OverlapBoxAll(position + (Vector3)boxCollider2D.offset, boxCollider2D.size, 0f)) {
             if (!collider.isTrigger) {
                 messages.SetText("There is a barrier here!");
                 return false;

@@ -152,7 +152,10 @@ public class EnemyAI : MonoBehaviour
         currentHealth = maxHealth;
         blood.SetHealth(currentHealth);
         tameBlood = 0;
-        animalTameBar.SetTameBlood(tameBlood);
+        if (animalTameBar)
+        {
+            animalTameBar.SetTameBlood(tameBlood);
+        }
     }
     void AutoMovement()
     {

@@ -11,6 +11,7 @@ public class Harvest : MonoBehaviour
 
     public bool EternalObject = false;
     public bool DestroyObjectWhenGain = false;
+    private bool rayInside;
 
     private void Awake() {
         inventoryManager = GameObject.Find("MainCanvas").GetComponent<InventoryManager>();
@@ -19,8 +20,8 @@ public class Harvest : MonoBehaviour
     /// Harvests only while the player's Ray collider overlaps this one and E is pressed during that
     /// frame.
     /// </summary>
-    private void OnTriggerStay2D(Collider2D other) {
-        if(other.gameObject.CompareTag("Ray") && Input.GetKeyDown("e")) {
+    private void Update() {
+        if(rayInside && Input.GetKeyDown("e")) {
             if (gameObject.CompareTag("HarvestBox")) {
                 Debug.Log("Yes, this is a box");
             }
@@ -41,6 +42,12 @@ public class Harvest : MonoBehaviour
                 Invoke("respawn",delayTime);
             }
         }
+    }
+    private void OnTriggerEnter2D(Collider2D other) {
+        if (other.gameObject.CompareTag("Ray")) rayInside = true;
+    }
+    private void OnTriggerExit2D(Collider2D other) {
+        if (other.gameObject.CompareTag("Ray")) rayInside = false;
     }
     /// <summary>
     /// The item is listed once. Every harvest adds one to the count stored on the shared Item

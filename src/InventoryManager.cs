@@ -4,7 +4,8 @@ using UnityEngine;
 public class InventoryManager : MonoBehaviour
 {
     /// <summary>
-    /// All static methods work through this field, which the most recent Awake sets.
+    /// All static methods work through this field, which Awake sets; a manager that wakes while
+    /// another lives destroys itself.
     /// </summary>
     static InventoryManager instance;
     public Inventory myBag;
@@ -17,9 +18,10 @@ public class InventoryManager : MonoBehaviour
     private void Awake() {
         if (instance != null) {
             Destroy(this);
+            return;
         }
         instance = this;
-        // Every Awake resets the bag asset to 200 money and discards any earlier amount.
+        // The kept manager's Awake resets the bag asset to 200 money and discards any earlier amount.
         InitialMoney();
         InventoryUpdate();
     }

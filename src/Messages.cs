@@ -10,8 +10,8 @@ public class Messages : MonoBehaviour
     {
         gameObject.SetActive(true);
         GetComponent<TextMeshProUGUI>().text = messages;
-        // A second call within two seconds schedules another hide, so the newer text can vanish
-        // early.
+        // A second call within two seconds drops the earlier hide, so the newer text stays two seconds.
+        CancelInvoke("SetToFalse");
         Invoke("SetToFalse", 2f);
     }
 

@@ -202,6 +202,11 @@ namespace UnityEngine
             World.Schedule(this, methodName, time);
         }
 
+        public void CancelInvoke(string methodName)
+        {
+            World.Unschedule(this, methodName);
+        }
+
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             return World.StartCoroutine(this, routine);

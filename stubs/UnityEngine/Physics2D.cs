@@ -69,7 +69,15 @@ namespace UnityEngine
         /// </summary>
         public static Collider2D OverlapBox(Vector2 point, Vector2 size, float angle)
         {
-            return Colliders().FirstOrDefault(c => c.Meets(point - size * 0.5f, point + size * 0.5f));
+            return OverlapBoxAll(point, size, angle).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Every collider that meets the box.
+        /// </summary>
+        public static Collider2D[] OverlapBoxAll(Vector2 point, Vector2 size, float angle)
+        {
+            return Colliders().Where(c => c.Meets(point - size * 0.5f, point + size * 0.5f)).ToArray();
         }
 
         /// <summary>
