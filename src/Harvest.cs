@@ -38,6 +38,7 @@ public class Harvest : MonoBehaviour
             else if(DestroyObjectWhenGain) {
                 Destroy(gameObject);
             }else {
+                rayInside = false;
                 gameObject.SetActive(false);
                 Invoke("respawn",delayTime);
             }

@@ -49,6 +49,11 @@ public class WorldTests : GameTest
         Frames();
         Assert.Equal((2, 2, 1), (stone.itemHeld, water.itemHeld, gold.itemHeld));
         Assert.Equal(3, bag.itemList.Count);
+        ray.transform.position = new Vector3(9, 0, 0);
+        Seconds(1);
+        Input.Press(KeyCode.E);
+        Frames();
+        Assert.Equal(2, stone.itemHeld);
     }
 
     [Fact]
