@@ -89,10 +89,10 @@ public class EnemyAttackFollow : MonoBehaviour
     {
         Collider2D[] hitRays = Physics2D.OverlapCircleAll(attackPoint.position, attackRange, RayLayers);
 
-        foreach (var VARIABLE in hitRays)
+        foreach (var ray in hitRays)
         {
             // Every collider on RayLayers must carry a PlayerController, or this call throws.
-            VARIABLE.GetComponent<PlayerController>().TakeDamage(attackDamage);
+            ray.GetComponent<PlayerController>().TakeDamage(attackDamage);
         }
     }
 }

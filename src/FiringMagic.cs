@@ -39,9 +39,9 @@ public class FiringMagic : MonoBehaviour
         // Only colliders on enemyLayers are hit; each must have an EnemyAI component.
         Collider2D[] hitEnemys = Physics2D.OverlapCircleAll(attackPoint.position, attackRange, enemyLayers);
 
-        foreach (var VARIABLE in hitEnemys)
+        foreach (var enemy in hitEnemys)
         {
-            VARIABLE.GetComponent<EnemyAI>().TakeDamage(attackDamage);
+            enemy.GetComponent<EnemyAI>().TakeDamage(attackDamage);
         }
         
     }

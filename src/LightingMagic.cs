@@ -40,9 +40,9 @@ public class LightingMagic : MonoBehaviour
         // Colliders on enemyLayers must each carry an EnemyAI, or the damage call throws.
         Collider2D[] hitEnemys = Physics2D.OverlapCircleAll(attackPoint.position, attackRange, enemyLayers);
 
-        foreach (var VARIABLE in hitEnemys)
+        foreach (var enemy in hitEnemys)
         {
-            VARIABLE.GetComponent<EnemyAI>().TakeDamage(attackDamage);
+            enemy.GetComponent<EnemyAI>().TakeDamage(attackDamage);
         }
         
     }

@@ -38,20 +38,20 @@ public class MagicStone : MonoBehaviour
         
         Collider2D[] hitEnemys = Physics2D.OverlapCircleAll(attackPoint.position, attackRange, enemyLayers);
 
-        foreach (var VARIABLE in hitEnemys)
+        foreach (var enemy in hitEnemys)
         {
             // Adds progress without a Tame call, so FeedBtn is not hidden here, unlike a
             // successful feeding.
-            VARIABLE.GetComponent<EnemyAI>().tameBlood += tameValue;
-            VARIABLE.GetComponent<EnemyAI>().animalTameBar.SetTameBlood(VARIABLE.GetComponent<EnemyAI>().tameBlood);
-            if (VARIABLE.GetComponent<EnemyAI>().tameBlood >= VARIABLE.GetComponent<EnemyAI>().tameMaxBlood)
+            enemy.GetComponent<EnemyAI>().tameBlood += tameValue;
+            enemy.GetComponent<EnemyAI>().animalTameBar.SetTameBlood(enemy.GetComponent<EnemyAI>().tameBlood);
+            if (enemy.GetComponent<EnemyAI>().tameBlood >= enemy.GetComponent<EnemyAI>().tameMaxBlood)
             {
-                VARIABLE.GetComponent<EnemyAI>().isTamed = true;
-                VARIABLE.GetComponent<EnemyAI>().messages.SetText("Tame Successfully");
+                enemy.GetComponent<EnemyAI>().isTamed = true;
+                enemy.GetComponent<EnemyAI>().messages.SetText("Tame Successfully");
 
                 // Each hit target needs an isTamedAnimal component; enabling it switches on the
                 // tamed UI.
-                VARIABLE.GetComponent<isTamedAnimal>().enabled = true;
+                enemy.GetComponent<isTamedAnimal>().enabled = true;
             }
         }
         
